@@ -1,0 +1,9 @@
+namespace ValdeNo
+{
+    /// <summary>
+    /// Type with no members.
+    /// </summary>
+    class RemoveItem
+    {
+    }
+}
