@@ -180,6 +180,18 @@ namespace ValdeNo
                     GWS.WhoisServer = "whois.rightside.co";
                     GWS.Mode = new Whois_LIVE();
                     break;
+                case "icu":
+                    GWS.WhoisServer = "whois.nic.icu";
+                    GWS.Mode = new Whois_ICU();
+                    break;
+                case "tw":
+                    GWS.WhoisServer = "whois.twnic.net.tw";
+                    GWS.Mode = new Whois_TW();
+                    break;
+                case "work":
+                    GWS.WhoisServer = "whois.nic.work";
+                    GWS.Mode = new Whois_WORK();
+                    break;
                 // Any ending not listed gets a null Mode; the factory checks for that and reports
                 // the ending as unsupported without opening a connection.
                 default:

@@ -1,0 +1,4 @@
+using System.Windows;
+
+// BrasaRoWindow and BrasaRoTabControl take their styles from Themes/Generic.xaml.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
