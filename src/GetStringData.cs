@@ -21,7 +21,7 @@ namespace ValdeNo
             {
                 if (str.Trim().StartsWith(RulStr))
                 {
-                    rtnStr += str.Trim().Replace(RulStr, "") + " ";
+                    rtnStr += str.Trim().Replace(RulStr, "").Trim() + " ";
                 }
             }
             return rtnStr.Trim();
