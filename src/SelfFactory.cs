@@ -86,7 +86,7 @@ namespace ValdeNo
                     foreach (string item in Domain.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         WhoisMode Whois = new WhoisMode();
-                        Whois.DomainName = item + "." + Suffix;
+                        Whois.DomainName = item;
                         Whois.RegisStatus = Gestatus(6);
                         WhoisList.Add(Whois);
                     }
