@@ -33,16 +33,7 @@ namespace ValdeNo.Stubs
 
         public void Start(int port)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(client));
-                }
-            }) { IsBackground = true }.Start();
+            Program.Listen(port, Serve);
         }
 
         private void Serve(TcpClient client)

@@ -2,6 +2,8 @@
 // (127.0.0.1:8089, used as the program's HTTP proxy) until the process is ended by stubs/stop.
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 
 namespace ValdeNo.Stubs
@@ -18,6 +20,23 @@ namespace ValdeNo.Stubs
             new HttpStandIn(registered, dir).Start(HttpPort);
             Console.WriteLine("listening");
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// Accepts connections on 127.0.0.1:port and serves each on the thread pool.
+        /// </summary>
+        public static void Listen(int port, Action<TcpClient> serve)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    ThreadPool.QueueUserWorkItem(_ => serve(client));
+                }
+            }) { IsBackground = true }.Start();
         }
     }
 

@@ -29,16 +29,7 @@ namespace ValdeNo.Stubs
 
         public void Start(int port)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem(_ => Answer(client));
-                }
-            }) { IsBackground = true }.Start();
+            Program.Listen(port, Answer);
         }
 
         private void Answer(TcpClient client)
