@@ -87,61 +87,65 @@ namespace ValdeNo
         }
         public void set(List<WhoisMode> wmp)
         {
-            int num = 0;
-            int p = 0;
-            foreach (var item in wmp)
+            lock (Loc)
             {
-                p++;
-                int st = GetDomIndex(item.DomainName);
-                // Only a 60-row window is searched. Example: start 38 checks rows 38 to 97. A row
-                // outside the window is not updated, and reading past the end of items throws.
-                for (int i = st; i < st + 60; i++)
+                int num = 0;
+                int p = 0;
+                foreach (var item in wmp)
                 {
-                    WhoisMode wm = DataSource.items[i];
-                    if (wm.DomainName.ToLower() == item.DomainName.ToLower())
+                    p++;
+                    int st = GetDomIndex(item.DomainName);
+                    // Only a 60-row window is searched. Example: start 38 checks rows 38 to 97. A row
+                    // outside the window is not updated, and reading past the end of items throws.
+                    for (int i = st; i < st + 60; i++)
                     {
-                        num++;
-                        Sys_Func.WhoisModeGetSerinfoProg++;
-                        Sys_Func.NowDomain = item.DomainName.ToLower();
-                        // The previous status is kept so that a failure turning into a result
-                        // lowers SearchLose, and a repeated failure is not counted twice.
-                        string oldResult = wm.RegisStatus;
-                        wm.DomainStatus = item.DomainStatus;
-                        wm.ExpirationTime = item.ExpirationTime;
-                        wm.RegisStatus = item.RegisStatus;
-                        wm.Registrant = item.Registrant;
-                        wm.RegistrantContactEmail = item.RegistrantContactEmail;
-                        wm.RegistrantName = item.RegistrantName;
-                        wm.RegistrationTime = item.RegistrationTime;
-                        wm.SponsoringRegistrar = item.SponsoringRegistrar;
-                        switch (item.RegisStatus)
+                        WhoisMode wm = DataSource.items[i];
+                        if (wm.DomainName.ToLower() == item.DomainName.ToLower())
                         {
-                            case "未注册":
-                                Sys_Func.NoRegDomain = Sys_Func.NoRegDomain + 1;
-                                if (oldResult == "查询失败")
-                                {
-                                    Sys_Func.SearchLose--;
-                                }
-                                break;
+                            num++;
+                            Sys_Func.WhoisModeGetSerinfoProg++;
+                            Sys_Func.NowDomain = item.DomainName.ToLower();
+                            // The previous status is kept so that a failure turning into a result
+                            // lowers SearchLose, and a repeated failure is not counted twice.
+                            string oldResult = wm.RegisStatus;
+                            wm.DomainStatus = item.DomainStatus;
+                            wm.ExpirationTime = item.ExpirationTime;
+                            wm.RegisStatus = item.RegisStatus;
+                            wm.Registrant = item.Registrant;
+                            wm.RegistrantContactEmail = item.RegistrantContactEmail;
+                            wm.RegistrantName = item.RegistrantName;
+                            wm.RegistrationTime = item.RegistrationTime;
+                            wm.SponsoringRegistrar = item.SponsoringRegistrar;
+                            wm.DnsNameServer = item.DnsNameServer;
+                            switch (item.RegisStatus)
+                            {
+                                case "未注册":
+                                    Sys_Func.NoRegDomain = Sys_Func.NoRegDomain + 1;
+                                    if (oldResult == "查询失败")
+                                    {
+                                        Sys_Func.SearchLose--;
+                                    }
+                                    break;
 
-                            case "已经注册":
-                                Sys_Func.RegedDomain = Sys_Func.RegedDomain + 1;
+                                case "已经注册":
+                                    Sys_Func.RegedDomain = Sys_Func.RegedDomain + 1;
                                 
-                                if (oldResult == "查询失败")
-                                {
-                                    Sys_Func.SearchLose--;
-                                }
-                                break;
-                            case "查询失败":
-                                if (oldResult != "查询失败")
-                                {
-                                    Sys_Func.SearchLose = Sys_Func.SearchLose + 1;
-                                }
-                                break;
-                            default:
-                                break;
+                                    if (oldResult == "查询失败")
+                                    {
+                                        Sys_Func.SearchLose--;
+                                    }
+                                    break;
+                                case "查询失败":
+                                    if (oldResult != "查询失败")
+                                    {
+                                        Sys_Func.SearchLose = Sys_Func.SearchLose + 1;
+                                    }
+                                    break;
+                                default:
+                                    break;
+                            }
+                            break;
                         }
-                        break;
                     }
                 }
             }

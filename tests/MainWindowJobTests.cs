@@ -80,13 +80,14 @@ namespace ValdeNo.Tests
             sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "a.com", RegisStatus = "查询失败" } });
             Assert.Equal(1, Sys_Func.SearchLose);
 
-            sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "a.com", RegisStatus = "未注册" }, new WhoisMode { DomainName = "b.com", RegisStatus = "已经注册", SponsoringRegistrar = "R" } });
+            sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "a.com", RegisStatus = "未注册" }, new WhoisMode { DomainName = "b.com", RegisStatus = "已经注册", SponsoringRegistrar = "R", DnsNameServer = "ns1.b.com ns2.b.com" } });
             Assert.Equal(0, Sys_Func.SearchLose);
             Assert.Equal(1, Sys_Func.NoRegDomain);
             Assert.Equal(1, Sys_Func.RegedDomain);
             Assert.Equal(4, Sys_Func.WhoisModeGetSerinfoProg);
             Assert.Equal("未注册", DataSource.items[0].RegisStatus);
             Assert.Equal("R", DataSource.items[1].SponsoringRegistrar);
+            Assert.Equal("ns1.b.com ns2.b.com", DataSource.items[1].DnsNameServer);
         }
 
         [Fact]
