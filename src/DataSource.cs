@@ -23,12 +23,12 @@ namespace ValdeNo
             {
                 try
                 {
+                    // A repeated name makes Add throw before its row is added. The catch
+                    // swallows it, so the name gets no second row and p is not advanced.
+                    DomainKeyID.Add(item.ToString().ToLower(), p);
                     WhoisMode d = new WhoisMode();
                     d.DomainName = item;
                     source.Add(d);
-                    // A duplicate key makes Add throw. The catch swallows it and p is not
-                    // advanced.
-                    DomainKeyID.Add(item.ToString().ToLower(), p);
                     p++;
                 }
                 catch (Exception) { }
