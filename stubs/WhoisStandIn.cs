@@ -68,6 +68,10 @@ namespace ValdeNo.Stubs
                     "Registrant Name: REDACTED FOR PRIVACY",
                     "Registrant Organization: " + row[1],
                     "Registrant Email: hostmaster@" + name,
+                    "Registration Time: " + row[2],
+                    "Expiration Time: " + row[3],
+                    "Registrant: " + row[1],
+                    "Registrant Contact Email: hostmaster@" + name,
                     "Name Server: " + row[4].Replace(" ", "\r\nName Server: "),
                     ">>> Last update of WHOIS database <<<",
                 };
