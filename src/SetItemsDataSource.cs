@@ -96,8 +96,8 @@ namespace ValdeNo
                     p++;
                     int st = GetDomIndex(item.DomainName);
                     // Only a 60-row window is searched. Example: start 38 checks rows 38 to 97. A row
-                    // outside the window is not updated, and reading past the end of items throws.
-                    for (int i = st; i < st + 60; i++)
+                    // outside the window is not updated, and the search stops at the end of items.
+                    for (int i = st; i < st + 60 && i < DataSource.items.Count; i++)
                     {
                         WhoisMode wm = DataSource.items[i];
                         if (wm.DomainName.ToLower() == item.DomainName.ToLower())

@@ -80,7 +80,9 @@ namespace ValdeNo.Tests
             sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "a.com", RegisStatus = "查询失败" } });
             Assert.Equal(1, Sys_Func.SearchLose);
 
-            sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "a.com", RegisStatus = "未注册" }, new WhoisMode { DomainName = "b.com", RegisStatus = "已经注册", SponsoringRegistrar = "R", DnsNameServer = "ns1.b.com ns2.b.com" } });
+            // A name with no row, like a reply's ASCII form of a Chinese name, leaves the rest of
+            // the batch to fill its rows.
+            sids.set(new List<WhoisMode> { new WhoisMode { DomainName = "xn--fiq228c.com", RegisStatus = "已经注册" }, new WhoisMode { DomainName = "a.com", RegisStatus = "未注册" }, new WhoisMode { DomainName = "b.com", RegisStatus = "已经注册", SponsoringRegistrar = "R", DnsNameServer = "ns1.b.com ns2.b.com" } });
             Assert.Equal(0, Sys_Func.SearchLose);
             Assert.Equal(1, Sys_Func.NoRegDomain);
             Assert.Equal(1, Sys_Func.RegedDomain);
