@@ -34,9 +34,9 @@ namespace ValdeNo
                 }
                 else
                 {
-                    // Falls back to the requested name when the reply had no domain line, as in
-                    // the not-registered case.
-                    if(string.IsNullOrEmpty(WMD.DomainName)){WMD.DomainName=Domain;}
+                    // Names the result as requested: a not-registered reply has no domain line, and
+                    // a registered one names a Chinese name in its ASCII form, which no row holds.
+                    WMD.DomainName=Domain;
                 }
                 List<WhoisMode> WhoisModDomainList = new List<WhoisMode>();
                 WhoisModDomainList.Add(WMD);

@@ -52,14 +52,15 @@ namespace ValdeNo.Stubs
 
         public string Reply(string query)
         {
-            // WhoisFactory sends names in their ASCII form; the table and GetWhois use the text.
+            // WhoisFactory sends names in their ASCII form, and a record names the domain so; the
+            // table and GetWhois use the text.
             string name = new IdnMapping().GetUnicode(query).ToLower();
             string[] row = registered.Find(name);
             if (row != null)
             {
                 string[] lines =
                 {
-                    "Domain Name: " + name.ToUpper(),
+                    "Domain Name: " + query.ToUpper(),
                     "Registrar: " + row[1],
                     "Sponsoring Registrar: " + row[1],
                     "Domain Status: clientTransferProhibited",

@@ -48,9 +48,9 @@ namespace ValdeNo.Tests
         [Fact]
         public void PerNameQueryFillsTheRowsAndCountsThem()
         {
-            ShowRows("example.com", "nobody-has-this.com", "example.zzz");
+            ShowRows("example.com", "nobody-has-this.com", "example.zzz", "中文.com");
             new WhoisThreadsMain { IsYun = false }.ConnWhoisServerSerchThread(new HashSet<string>(DataSource.items.Select(w => w.DomainName)));
-            for (int i = 0; i < 300 && Sys_Func.WhoisModeGetSerinfoProg < 3; i++)
+            for (int i = 0; i < 300 && Sys_Func.WhoisModeGetSerinfoProg < 4; i++)
             {
                 Thread.Sleep(100);
             }
@@ -60,7 +60,9 @@ namespace ValdeNo.Tests
             Assert.Equal("2031-08-13", DataSource.items[0].ExpirationTime);
             Assert.Equal("未注册", DataSource.items[1].RegisStatus);
             Assert.Equal("暂不支持", DataSource.items[2].RegisStatus);
-            Assert.Equal(1, Sys_Func.RegedDomain);
+            // The registry names a Chinese name in its ASCII form; the result still finds its row.
+            Assert.Equal("已经注册", DataSource.items[3].RegisStatus);
+            Assert.Equal(2, Sys_Func.RegedDomain);
             Assert.Equal(1, Sys_Func.NoRegDomain);
         }
 
