@@ -62,9 +62,15 @@ namespace ValdeNo
             if (WhoisFieldData.Contains("Domain Name:") == false) { return null; }
 
 
-            // Only text on the label line itself is kept, so servers listed on the following lines
-            // are not collected.
+            // The servers are listed on the lines after the label, up to the next blank line.
             item.DnsNameServer = StartGetData(WhoisFieldData, "Domain servers in listed order:");
+            bool InServers = false;
+            foreach (var str in WhoisFieldData.Split(new string[] { Environment.NewLine }, StringSplitOptions.None))
+            {
+                if (InServers && str.Trim() == "") { break; }
+                if (InServers) { item.DnsNameServer = (item.DnsNameServer + " " + str.Trim()).Trim(); }
+                if (str.Trim().StartsWith("Domain servers in listed order:")) { InServers = true; }
+            }
             item.DomainName = StartGetData(WhoisFieldData, "Domain Name:");
             item.RegisStatus = "已经注册";
             item.DomainStatus = StartGetData(WhoisFieldData, "Domain Status:");

@@ -79,6 +79,10 @@ namespace ValdeNo.Tests
             Assert.Equal("NS1.EXAMPLE.NET NS2.EXAMPLE.NET", result.DnsNameServer);
             Assert.Equal("Example Registrar, Inc.", result.SponsoringRegistrar);
             Assert.Equal("abuse@example.net", result.RegistrantContactEmail);
+
+            // .tw lists its servers on the lines under the label, up to a blank line.
+            result = new Whois_TW().Start("Domain Name: example.tw\r\n   Domain servers in listed order:\r\n      ns1.example.tw\r\n      ns2.example.tw\r\n\r\nRegistration Service Provider: Example");
+            Assert.Equal("ns1.example.tw ns2.example.tw", result.DnsNameServer);
         }
     }
 }
