@@ -10,15 +10,15 @@ namespace ValdeNo
     public class WhoisCOM:WhoisServerMode
     {
         /// <summary>
-        /// Reformats a date as yyyy-MM-dd, and returns the input unchanged when it cannot be
-        /// parsed.
+        /// Reformats a date as yyyy-MM-dd, the day as the reply gives it in its own offset, and
+        /// returns the input unchanged when it cannot be parsed.
         /// </summary>
         private string StrToDate(string str)
         {
             string ReData;
             try
             {
-                ReData = Convert.ToDateTime(str).ToString(@"yyyy-MM-dd");
+                ReData = DateTimeOffset.Parse(str).ToString(@"yyyy-MM-dd");
             }
             catch { ReData = str; }
             return ReData;

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 // The tests share the program's statics (DataSource.items, DataSource.DomainKeyID, the Sys_Func
@@ -83,6 +84,25 @@ namespace ValdeNo.Tests
             // .tw lists its servers on the lines under the label, up to a blank line.
             result = new Whois_TW().Start("Domain Name: example.tw\r\n   Domain servers in listed order:\r\n      ns1.example.tw\r\n      ns2.example.tw\r\n\r\nRegistration Service Provider: Example");
             Assert.Equal("ns1.example.tw ns2.example.tw", result.DnsNameServer);
+        }
+
+        [Fact]
+        public void ADateGivenInUtcKeepsItsDayInAZoneBehindUtc()
+        {
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "America/New_York");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                WhoisMode result = new WhoisCOM().Start("Domain Name: EXAMPLE.COM\nCreation Date: 1995-08-14T02:00:00Z\nRegistry Expiry Date: 2031-08-13T02:00:00Z");
+                Assert.Equal("1995-08-14", result.RegistrationTime);
+                Assert.Equal("2031-08-13", result.ExpirationTime);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
     }
 }
