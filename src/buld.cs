@@ -47,7 +47,7 @@ namespace ValdeNo
             string u_key = MyDictionary.pd;
             string content = string.Format("{0}{1}{2}{3}{4}{5}", DomainWindow.delus("78,6B,77,6F,47"), domain, DomainWindow.delus("30,6F,82,7E,47"), Suffix, DomainWindow.delus("30,7E,73,77,6F,47"), DateTime.Now.ToString());
             string start_time = XorEncode(content + ImportCreateDomain.q("") + kaa.m(content), u_key);
-            string url = "http://whois.example/queryapifast.php?Q=" + start_time;
+            string url = "http://whois.example/queryapifast.php?Q=" + Uri.EscapeDataString(start_time);
             return url;
         }
     }

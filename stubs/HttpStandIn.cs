@@ -171,8 +171,8 @@ namespace ValdeNo.Stubs
         /// </summary>
         private string QueryApi(string target)
         {
-            // Burl does not escape '+', so Q is read from the raw query.
-            string q = target.Substring(target.IndexOf("Q=") + 2);
+            // Q is read as a form value, so an unescaped '+' would turn into a space.
+            string q = WebUtility.UrlDecode(target.Substring(target.IndexOf("Q=") + 2));
             string xored = Encoding.UTF8.GetString(Convert.FromBase64String(q));
             string key = MyDictionary.pd;
             StringBuilder text = new StringBuilder();
