@@ -13,7 +13,7 @@ namespace ValdeNo
         private HttpWebRequest request = null;
         public HttpNet(string URL)
         {
-            if (!URL.StartsWith("http://"))
+            if (!URL.StartsWith("http://") && !URL.StartsWith("https://"))
             {
                 URL = "http://" + URL;
             }

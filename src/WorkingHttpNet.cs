@@ -13,7 +13,7 @@ namespace ValdeNo
 
         public WorkingHttpNet(string URL)
         {
-            if (!URL.StartsWith("http://"))
+            if (!URL.StartsWith("http://") && !URL.StartsWith("https://"))
             {
                 URL = "http://" + URL;
             }
