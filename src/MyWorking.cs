@@ -207,9 +207,11 @@ namespace ValdeNo
         public void SendOnline()
         {
             //测试间隔10 MIN
-            if (IntervalMinutes(Sys_Func.ThisStartTime) > 10)
+            // Without a MAC address (GetMac gives null) there is nothing to report.
+            string mac = GetMac();
+            if (IntervalMinutes(Sys_Func.ThisStartTime) > 10 && mac != null)
             {
-                SendGetInfoDo("o=" + Base64(GetMac().Replace(":", "")) + "&t=" + Base64(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+                SendGetInfoDo("o=" + Base64(mac.Replace(":", "")) + "&t=" + Base64(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
 
             }
         }

@@ -81,6 +81,21 @@ namespace ValdeNo.Tests
         }
 
         [Fact]
+        public void TheOnlinePingAfterTenMinutesGoesOnWithoutAMacAddress()
+        {
+            DateTime started = Sys_Func.ThisStartTime;
+            Sys_Func.ThisStartTime = DateTime.Now.AddMinutes(-11);
+            try
+            {
+                new MyWorking().SendOnline();
+            }
+            finally
+            {
+                Sys_Func.ThisStartTime = started;
+            }
+        }
+
+        [Fact]
         public void UpdaterDownloadWritesTheFile()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".exe");
