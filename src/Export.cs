@@ -63,17 +63,19 @@ namespace ValdeNo
                     string BasePath = AppDomain.CurrentDomain.BaseDirectory;
                     // Path.Combine returns the second path unchanged when it is absolute, which a
                     // save dialog path normally is.
-                    StreamWriter yyWriter = new StreamWriter(System.IO.Path.Combine(BasePath, StrOutPutFilePath), false, Encoding.Default);
-                    foreach (string item in list.Items)
+                    using (StreamWriter yyWriter = new StreamWriter(System.IO.Path.Combine(BasePath, StrOutPutFilePath), false, Encoding.Default))
                     {
-                        yyWriter.WriteLine(item);
-                        yyWriter.Flush();
+                        foreach (string item in list.Items)
+                        {
+                            yyWriter.WriteLine(item);
+                            yyWriter.Flush();
+                        }
                     }
-                    yyWriter.Close();
                 }
                 catch
                 {
                     DomMessageBox.Show("导出错误");
+                    return;
                 }
 
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
@@ -96,7 +98,15 @@ namespace ValdeNo
             string StrOutPutFilePath = this.SaveFileDialog(string.Format("全部-{0}-星河扫米导出", DateTime.Now.ToString("yyyyMMddHHmmss")));
             if (!string.IsNullOrEmpty(StrOutPutFilePath))
             {
-                dataTableToCsv(table, StrOutPutFilePath, false, false, false);
+                try
+                {
+                    dataTableToCsv(table, StrOutPutFilePath, false, false, false);
+                }
+                catch
+                {
+                    DomMessageBox.Show("导出错误");
+                    return;
+                }
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
                 try
                 {
@@ -115,7 +125,15 @@ namespace ValdeNo
             string StrOutPutFilePath = this.SaveFileDialog(string.Format("查询失败-{0}-星河扫米导出", DateTime.Now.ToString("yyyyMMddHHmmss")));
             if (!string.IsNullOrEmpty(StrOutPutFilePath))
             {
-                dataTableToCsv(table, StrOutPutFilePath, true, false, false);
+                try
+                {
+                    dataTableToCsv(table, StrOutPutFilePath, true, false, false);
+                }
+                catch
+                {
+                    DomMessageBox.Show("导出错误");
+                    return;
+                }
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
                 try
                 {
@@ -134,7 +152,15 @@ namespace ValdeNo
             string StrOutPutFilePath = this.SaveFileDialog(string.Format("已注册-{0}-星河扫米导出", DateTime.Now.ToString("yyyyMMddHHmmss")));
             if (!string.IsNullOrEmpty(StrOutPutFilePath))
             {
-                dataTableToCsv(table, StrOutPutFilePath, false, true, false);
+                try
+                {
+                    dataTableToCsv(table, StrOutPutFilePath, false, true, false);
+                }
+                catch
+                {
+                    DomMessageBox.Show("导出错误");
+                    return;
+                }
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
                 try
                 {
@@ -154,7 +180,15 @@ namespace ValdeNo
             string StrOutPutFilePath = this.SaveFileDialog(string.Format("未注册-{0}-星河扫米导出", DateTime.Now.ToString("yyyyMMddHHmmss")));
             if (!string.IsNullOrEmpty(StrOutPutFilePath))
             {
-                dataTableToCsv(table, StrOutPutFilePath, false, false, true);
+                try
+                {
+                    dataTableToCsv(table, StrOutPutFilePath, false, false, true);
+                }
+                catch
+                {
+                    DomMessageBox.Show("导出错误");
+                    return;
+                }
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
                 try
                 {
@@ -173,7 +207,15 @@ namespace ValdeNo
             string StrOutPutFilePath = this.SaveFileDialog(string.Format("当前选择-{0}-星河扫米导出", DateTime.Now.ToString("yyyyMMddHHmmss")));
             if (!string.IsNullOrEmpty(StrOutPutFilePath))
             {
-                dataTableToCsv(table, StrOutPutFilePath, false, false, false, true);
+                try
+                {
+                    dataTableToCsv(table, StrOutPutFilePath, false, false, false, true);
+                }
+                catch
+                {
+                    DomMessageBox.Show("导出错误");
+                    return;
+                }
                 DomMessageBox.Show("导出成功\r\n" + StrOutPutFilePath);
                 try
                 {
