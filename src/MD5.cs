@@ -20,7 +20,7 @@ namespace ValdeNo
             byte[] newBuffer = md5.ComputeHash(buffer);
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < newBuffer.Length; i++)
-                builder.Append(newBuffer[i].ToString());
+                builder.Append(newBuffer[i].ToString("x2"));
             return builder.ToString().ToLower();
         }
         public static string m = "77,65,73,74,32,36,33,77,68,6F,69,73,65,70,70";
