@@ -279,7 +279,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    wtm.ConnWhoisServerSerchThread(names);
+                    wtm.ConnWhoisServerSearchThread(names);
                 }
                 catch (Exception) { }
                 finally { QueryThreadDone = true; }

@@ -31,7 +31,7 @@ namespace ValdeNo
             this.request.Referer = "http://www.domainscan.example/domainserch/mi/";
         }
 
-        public void dispod()
+        public void Abort()
         {
             this.request.Abort();
         }

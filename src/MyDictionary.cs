@@ -200,7 +200,7 @@ namespace ValdeNo
         /// </summary>
         /// <param name="NodeName"></param>
         /// <returns></returns>
-        public bool GetExitsNode(string NodeName)
+        public bool NodeExists(string NodeName)
         {
             XmlDocument document = new XmlDocument();
             document.Load(XmlFilePath);
@@ -247,7 +247,7 @@ namespace ValdeNo
 
                     // This reopens the file separately, so the check and the removal below read
                     // two different loads.
-                    if (GetExitsNode(NodeName))//如果存在先删除在添加
+                    if (NodeExists(NodeName))//如果存在先删除在添加
                     {
                         foreach (XmlNode xmln in node.ChildNodes)
                         {

@@ -74,7 +74,7 @@ namespace ValdeNo
         /// </summary>
         /// <param name="status"></param>
         /// <returns></returns>
-        private int Gestatus(string status)
+        private int GetStatus(string status)
         {
             switch (status)
             {
@@ -113,7 +113,7 @@ namespace ValdeNo
                 string Methodurl = "http://domainserch.example/Working.ashx?" + Msg;
                 WorkingHttpNet wh = new WorkingHttpNet(Methodurl);
                 wh.Body();
-                wh.dispod();
+                wh.Abort();
             }
             catch
             {

@@ -25,7 +25,7 @@ namespace ValdeNo
             }
         }
 
-        private string Gestatus(int status)
+        private string GetStatus(int status)
         {
             switch (status)
             {
@@ -76,7 +76,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = De.Domain;
-                        Whois.RegisStatus = Gestatus(De.Status);
+                        Whois.RegisStatus = GetStatus(De.Status);
                         WhoisList.Add(Whois);
                     }
                     return WhoisList;
@@ -87,7 +87,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = item;
-                        Whois.RegisStatus = Gestatus(6);
+                        Whois.RegisStatus = GetStatus(6);
                         WhoisList.Add(Whois);
                     }
                     return WhoisList;
@@ -98,7 +98,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = item;
-                        Whois.RegisStatus = Gestatus(5);
+                        Whois.RegisStatus = GetStatus(5);
                         WhoisList.Add(Whois);
                     }
                     return WhoisList;
@@ -110,7 +110,7 @@ namespace ValdeNo
                 {
                     WhoisMode Whois = new WhoisMode();
                     Whois.DomainName = item;
-                    Whois.RegisStatus = Gestatus(5);
+                    Whois.RegisStatus = GetStatus(5);
                     WhoisList.Add(Whois);
                 }
                 return WhoisList;
@@ -142,7 +142,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = item.Domain;
-                        Whois.RegisStatus = Gestatus(item.Status);
+                        Whois.RegisStatus = GetStatus(item.Status);
                         WhoisList.Add(Whois);
                     }
 
@@ -154,7 +154,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = item + "." + Suffix;
-                        Whois.RegisStatus = Gestatus(6);
+                        Whois.RegisStatus = GetStatus(6);
                         WhoisList.Add(Whois);
                     }
                 }
@@ -164,7 +164,7 @@ namespace ValdeNo
                     {
                         WhoisMode Whois = new WhoisMode();
                         Whois.DomainName = item + "." + Suffix;
-                        Whois.RegisStatus = Gestatus(5);
+                        Whois.RegisStatus = GetStatus(5);
                         WhoisList.Add(Whois);
                     }
                 }
@@ -175,7 +175,7 @@ namespace ValdeNo
                 {
                     WhoisMode Whois = new WhoisMode();
                     Whois.DomainName = item + "." + Suffix;
-                    Whois.RegisStatus = Gestatus(5);
+                    Whois.RegisStatus = GetStatus(5);
                     WhoisList.Add(Whois);
                 }
             }

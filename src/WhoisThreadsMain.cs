@@ -109,7 +109,7 @@ namespace ValdeNo
             }
             return "";
         }
-        public void ConnWhoisServerSerchThread(HashSet<string> WhoisModDomain)
+        public void ConnWhoisServerSearchThread(HashSet<string> WhoisModDomain)
         {
             // In batch mode the delay between starts is forced to 1.
             if (IsYun) { Sys_Func.AddSearchTimeSecond = 1; }

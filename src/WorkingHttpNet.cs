@@ -33,7 +33,7 @@ namespace ValdeNo
             request.Referer = "http://www.sample.example/domainserch/mi/";
         }
         #endregion
-        public void dispod()
+        public void Abort()
         {
             request.Abort();
         }

@@ -49,7 +49,7 @@ namespace ValdeNo.Tests
         public void PerNameQueryFillsTheRowsAndCountsThem()
         {
             ShowRows("example.com", "nobody-has-this.com", "example.zzz", "中文.com");
-            new WhoisThreadsMain { IsYun = false }.ConnWhoisServerSerchThread(new HashSet<string>(DataSource.items.Select(w => w.DomainName)));
+            new WhoisThreadsMain { IsYun = false }.ConnWhoisServerSearchThread(new HashSet<string>(DataSource.items.Select(w => w.DomainName)));
             for (int i = 0; i < 300 && Sys_Func.WhoisModeGetSerinfoProg < 4; i++)
             {
                 Thread.Sleep(100);
