@@ -9,7 +9,7 @@ namespace ValdeNo
     {
         public string Domain { get; set; }
         public string Suffix { get; set; }
-        public int Loes { get; set; }
+        public int ConnectNumber { get; set; }
 
         private string Post(string u)
         {
@@ -52,7 +52,7 @@ namespace ValdeNo
             try
             {
                 Te eo = new Te();
-                for (int dl = 0; dl < Loes; dl++)
+                for (int dl = 0; dl < ConnectNumber; dl++)
                 {
                     try
                     {

@@ -40,12 +40,12 @@ namespace ValdeNo
                 }
                 List<WhoisMode> WhoisModDomainList = new List<WhoisMode>();
                 WhoisModDomainList.Add(WMD);
-                if (!ConnectPiPe(WhoisModDomainList)) { ConnectPiPe(WhoisModDomainList); }
+                if (!SetDataSource(WhoisModDomainList)) { SetDataSource(WhoisModDomainList); }
             }
             catch (Exception) { }
             finally { Interlocked.Decrement(ref Sys_Func.NowSearchWhoisThreads); }
         }
-        private bool ConnectPiPe(List<WhoisMode> wmd)
+        private bool SetDataSource(List<WhoisMode> wmd)
         {
             try
             {

@@ -44,17 +44,17 @@ namespace ValdeNo
                 SelfFactory SF = new SelfFactory();
                 SF.Domain = SelfDomain;
                 SF.Suffix = SelfSuffix;
-                SF.Loes = Sys_Func.SearchWhoisLoseThreads;
+                SF.ConnectNumber = Sys_Func.SearchWhoisLoseThreads;
                 List<WhoisMode> WhoisModDomainList = new List<WhoisMode>();
                 WhoisModDomainList = SF.Start(true);
                 // A failed hand-off is tried once more, and a second failure is dropped without
                 // notice.
-                if (!ConnectPiPe(WhoisModDomainList)) { ConnectPiPe(WhoisModDomainList); }
+                if (!SetDataSource(WhoisModDomainList)) { SetDataSource(WhoisModDomainList); }
             }
             catch (Exception) { }
             finally { Interlocked.Decrement(ref Sys_Func.NowSearchWhoisThreads); }
         }
-        private bool ConnectPiPe(List<WhoisMode> wmd)
+        private bool SetDataSource(List<WhoisMode> wmd)
         {
             try
             {
