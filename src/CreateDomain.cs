@@ -69,7 +69,7 @@ namespace ValdeNo
                             {
                                 MyDictionary xmlhelp = new MyDictionary();
                                 xmlhelp.Dic = _css;
-                                string[] itemsxml = xmlhelp.GetMyDicCount();
+                                string[] itemsxml = xmlhelp.GetMyDicItems();
                                 if (itemsxml != null)
                                 {
                                     Chars.Add(itemsxml);

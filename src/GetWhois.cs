@@ -11,10 +11,10 @@ namespace ValdeNo
         /// The argument is the ending only, such as "com", and the match is exact and
         /// case-sensitive, so "COM" falls to the default branch.
         /// </summary>
-        public GetWhoisServer GetDomainWhoisServer(string Domain)
+        public GetWhoisServer GetDomainWhoisServer(string Suffix)
         {
             GetWhoisServer GWS = new GetWhoisServer();
-            switch (Domain)
+            switch (Suffix)
             {
                 case "shop":
                     GWS.WhoisServer = "whois.nic.shop";
@@ -65,7 +65,7 @@ namespace ValdeNo
                 case "top":
                 case "wang":
                 case "ren":
-                    GWS.WhoisServer = "whois.nic."+Domain;
+                    GWS.WhoisServer = "whois.nic."+Suffix;
                     GWS.Mode = new Whois_Wang();
                     break;
                 case "in":
@@ -143,7 +143,7 @@ namespace ValdeNo
                 case "space":
                 case "website":
                 case "pw":
-                    GWS.WhoisServer = "whois.nic."+Domain;
+                    GWS.WhoisServer = "whois.nic."+Suffix;
                     GWS.Mode = new Whois_PW();
                     break;
 
@@ -173,7 +173,7 @@ namespace ValdeNo
                 case "bid":
                 case "date":
                 case "win":
-                    GWS.WhoisServer = "whois.nic."+Domain;
+                    GWS.WhoisServer = "whois.nic."+Suffix;
                     GWS.Mode = new Whois_WIN();
                     break;
                 case "live":

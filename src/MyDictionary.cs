@@ -51,7 +51,7 @@ namespace ValdeNo
         /// 返回字典中包涵的项目
         /// </summary>
         /// <returns></returns>
-        public string[] GetMyDicCount()
+        public string[] GetMyDicItems()
         {
             MyXmlHelper xml = new MyXmlHelper();
             // Returns null when no List has that name.
