@@ -63,12 +63,12 @@ namespace ValdeNo
                     string BasePath = AppDomain.CurrentDomain.BaseDirectory;
                     // Path.Combine returns the second path unchanged when it is absolute, which a
                     // save dialog path normally is.
-                    using (StreamWriter yyWriter = new StreamWriter(System.IO.Path.Combine(BasePath, StrOutPutFilePath), false, Encoding.Default))
+                    using (StreamWriter writer = new StreamWriter(System.IO.Path.Combine(BasePath, StrOutPutFilePath), false, Encoding.Default))
                     {
                         foreach (string item in list.Items)
                         {
-                            yyWriter.WriteLine(item);
-                            yyWriter.Flush();
+                            writer.WriteLine(item);
+                            writer.Flush();
                         }
                     }
                 }
@@ -100,7 +100,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    dataTableToCsv(table, StrOutPutFilePath, false, false, false);
+                    DataGridToTsv(table, StrOutPutFilePath, false, false, false);
                 }
                 catch
                 {
@@ -127,7 +127,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    dataTableToCsv(table, StrOutPutFilePath, true, false, false);
+                    DataGridToTsv(table, StrOutPutFilePath, true, false, false);
                 }
                 catch
                 {
@@ -154,7 +154,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    dataTableToCsv(table, StrOutPutFilePath, false, true, false);
+                    DataGridToTsv(table, StrOutPutFilePath, false, true, false);
                 }
                 catch
                 {
@@ -182,7 +182,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    dataTableToCsv(table, StrOutPutFilePath, false, false, true);
+                    DataGridToTsv(table, StrOutPutFilePath, false, false, true);
                 }
                 catch
                 {
@@ -209,7 +209,7 @@ namespace ValdeNo
             {
                 try
                 {
-                    dataTableToCsv(table, StrOutPutFilePath, false, false, false, true);
+                    DataGridToTsv(table, StrOutPutFilePath, false, false, false, true);
                 }
                 catch
                 {
@@ -230,12 +230,11 @@ namespace ValdeNo
 
 
         /// <summary>
-        /// Writes tab-separated text with a header row. Despite the name, nothing is
-        /// comma-separated, and an .xls name still gets plain text. The status flags are meant to
-        /// be used one at a time: two true flags need two different statuses at once, so no row
-        /// passes.
+        /// Writes tab-separated text with a header row; an .xls name still gets plain text. The
+        /// status flags are meant to be used one at a time: two true flags need two different
+        /// statuses at once, so no row passes.
         /// </summary>
-        private void dataTableToCsv(DataGrid table, string file, bool lose, bool regedited, bool noregedited, bool selected)
+        private void DataGridToTsv(DataGrid table, string file, bool lose, bool regedited, bool noregedited, bool selected)
         {
             string title = "";
             FileStream fs = new FileStream(file, System.IO.FileMode.Create);
@@ -323,7 +322,7 @@ namespace ValdeNo
         /// <summary>
         /// Same as the overload above, but always walks every item in the grid.
         /// </summary>
-        private void dataTableToCsv(DataGrid table, string file, bool lose, bool regedited, bool noregedited)
+        private void DataGridToTsv(DataGrid table, string file, bool lose, bool regedited, bool noregedited)
         {
             string title = "";
             FileStream fs = new FileStream(file, System.IO.FileMode.Create);
