@@ -27,10 +27,8 @@ namespace ValdeNo
             XmlDocument xd = new XmlDocument();
             xd.XmlResolver = null;
             xd.LoadXml(_xmlstring);
-            XmlElement root = null;
-            root = xd.DocumentElement;
-            XmlNodeList xnl = null;
-            xnl = root.SelectNodes(nodes);
+            XmlElement root = xd.DocumentElement;
+            XmlNodeList xnl = root.SelectNodes(nodes);
             foreach (XmlNode xx in xnl)
             {
                 ResultString = xx.InnerText;
@@ -45,28 +43,27 @@ namespace ValdeNo
         /// <returns></returns>
         public List<DomainStatus> GetListNode(string nodes)
         {
-            List<DomainStatus> ResultString = new List<DomainStatus>();
+            List<DomainStatus> ResultList = new List<DomainStatus>();
             XmlDocument xd = new XmlDocument();
             xd.XmlResolver = null;
             xd.LoadXml(_xmlstring);
-            XmlNodeList xnl = null;
-            xnl = xd.SelectNodes(nodes);
+            XmlNodeList xnl = xd.SelectNodes(nodes);
             if (xnl != null)
                 foreach (XmlElement xx in xnl)
                 {
                     try
                     {
-                        DomainStatus Charge = new DomainStatus();
-                        Charge.Status = Convert.ToInt32(xx.GetAttribute("aval"));
-                        Charge.Domain = xx.InnerText;
-                        ResultString.Add(Charge);
+                        DomainStatus Item = new DomainStatus();
+                        Item.Status = Convert.ToInt32(xx.GetAttribute("aval"));
+                        Item.Domain = xx.InnerText;
+                        ResultList.Add(Item);
 
                     }
                     catch
                     {
                     }
                 }
-            return ResultString;
+            return ResultList;
         }
 
     }
