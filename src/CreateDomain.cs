@@ -31,7 +31,6 @@ namespace ValdeNo
 
         public System.Collections.Generic.List<string> CheckRul()//检测
         {
-            List<string> rinteps = new List<string>();
             // Collects the wildcards, braces included, in order. The N-th # below consumes the
             // N-th entry.
             Regex re_wildcard = new Regex(@"\{(.*?)\}");

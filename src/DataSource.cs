@@ -25,7 +25,7 @@ namespace ValdeNo
                 {
                     // A repeated name makes Add throw before its row is added. The catch
                     // swallows it, so the name gets no second row and p is not advanced.
-                    DomainKeyID.Add(item.ToString().ToLower(), p);
+                    DomainKeyID.Add(item.ToLower(), p);
                     WhoisMode d = new WhoisMode();
                     d.DomainName = item;
                     source.Add(d);

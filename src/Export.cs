@@ -23,7 +23,7 @@ namespace ValdeNo
             dlg.Filter = "Excel|*.xls|Txt|*.txt|All files|*.*";
             dlg.FileName = FileName;
             bool? result = dlg.ShowDialog();
-            if (result == true && result != null)
+            if (result == true)
             {
                 return dlg.FileName;
             }
@@ -41,7 +41,7 @@ namespace ValdeNo
             dlg.Filter = "Txt|*.txt|All files|*.*";
             dlg.FileName = FileName;
             bool? result = dlg.ShowDialog();
-            if (result == true && result != null)
+            if (result == true)
             {
                 return dlg.FileName;
             }

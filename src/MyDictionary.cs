@@ -74,7 +74,6 @@ namespace ValdeNo
         public string RootNodeName = "Dictionary";
         public MyXmlHelper()
         {
-            XmlFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MyDictionary.xml");
             // Shares lockobj with CreateOrUpdateNode so the file is not created twice at once.
             lock (lockobj)
             {

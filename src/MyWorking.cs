@@ -49,19 +49,15 @@ namespace ValdeNo
         {
             try
             {
-                string M = "";
                 System.Management.ManagementClass Mc = new System.Management.ManagementClass("Win32_NetworkAdapterConfiguration");
                 System.Management.ManagementObjectCollection Ma = Mc.GetInstances();
                 foreach (System.Management.ManagementObject Mo in Ma)
                 {
                     if ((bool)Mo["IPEnabled"] == true)
                     {
-                        M = Mo["MacAddress"].ToString();
-                        return M;//返回第一个有用Mac地址
+                        return Mo["MacAddress"].ToString();//返回第一个有用Mac地址
                     }
                 }
-                Ma = null;
-                Mc = null;
             }
             catch
             { }
@@ -96,9 +92,7 @@ namespace ValdeNo
         /// <returns></returns>
         private double IntervalMinutes(DateTime LastTime)
         {
-            DateTime d = DateTime.Now;
-            TimeSpan ts = d.Subtract(LastTime);
-            return ts.TotalMinutes;
+            return DateTime.Now.Subtract(LastTime).TotalMinutes;
         }
 
         /// <summary>
@@ -193,8 +187,7 @@ namespace ValdeNo
             string FeedTest;
             try
             {
-                DateTime k = DateTime.Now;
-                time = k.ToString("yyyy-MM-dd HH:mm:ss");
+                time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 FeedTest = SendPostDo(string.Format("o={0}&m={1}&t={2}&s={3}", Base64(MSG).Replace("+", " "), md5(GetMac().Replace(":", "") + time), Base64(time), GetMac().Replace(":", "")));
             }
             catch (Exception b)

@@ -16,8 +16,7 @@ namespace ValdeNo
             try
             {
                 HttpNet p = new HttpNet(u);
-                string postString = p.Body();
-                return postString;
+                return p.Body();
             }
             catch (Exception)
             {
@@ -135,9 +134,7 @@ namespace ValdeNo
                 string Tcode = bgnxml.GetSingle("/root/code");
                 if (Convert.ToInt32(Tcode) == 200)
                 {
-                    List<DomainStatus> dgList = new List<DomainStatus>();
-
-                    dgList = bgnxml.GetListNode("/root/lists");
+                    List<DomainStatus> dgList = bgnxml.GetListNode("/root/lists");
                     foreach (DomainStatus item in dgList)
                     {
                         WhoisMode Whois = new WhoisMode();

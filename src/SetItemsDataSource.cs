@@ -89,11 +89,8 @@ namespace ValdeNo
         {
             lock (Loc)
             {
-                int num = 0;
-                int p = 0;
                 foreach (var item in wmp)
                 {
-                    p++;
                     int st = GetDomIndex(item.DomainName);
                     // Only a 60-row window is searched. Example: start 38 checks rows 38 to 97. A row
                     // outside the window is not updated, and the search stops at the end of items.
@@ -102,7 +99,6 @@ namespace ValdeNo
                         WhoisMode wm = DataSource.items[i];
                         if (wm.DomainName.ToLower() == item.DomainName.ToLower())
                         {
-                            num++;
                             Sys_Func.WhoisModeGetSerinfoProg++;
                             Sys_Func.NowDomain = item.DomainName.ToLower();
                             // The previous status is kept so that a failure turning into a result

@@ -22,7 +22,7 @@ namespace ValdeNo
                 WhoisFactory WF = new WhoisFactory();
                 WF.ConnectNumber = Sys_Func.SearchWhoisLoseThreads;
                 WF.Domain = this.Domain;
-                WhoisMode WMD = new WhoisMode();
+                WhoisMode WMD;
                 try{ WMD = WF.StartDo(); }
                 catch (Exception ex) { throw new Exception("WTM02_" + Domain + " " + ID.ToString() + "  " + ex.Message); }
                 // A null result covers both a blank domain and running out of attempts.

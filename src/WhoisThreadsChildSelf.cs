@@ -32,21 +32,18 @@ namespace ValdeNo
             Interlocked.Increment(ref Sys_Func.NowSearchWhoisThreads);
             try
             {
-                HashSet<string> TempDomain = new HashSet<string>();
-                TempDomain = _Domain;
                 string SelfDomain = "";
                 string SelfSuffix = "";
                 // Joins the domains with commas; the ending kept is the one from the last domain,
                 // so the whole batch is assumed to share an ending.
-                foreach (string h in TempDomain) { SelfDomain += h + ","; SelfSuffix = GetSuffix(h); }
+                foreach (string h in _Domain) { SelfDomain += h + ","; SelfSuffix = GetSuffix(h); }
                 // An empty set leaves no comma here, so this throws and the catch swallows it.
                 SelfDomain = SelfDomain.Substring(0, SelfDomain.LastIndexOf(","));
                 SelfFactory SF = new SelfFactory();
                 SF.Domain = SelfDomain;
                 SF.Suffix = SelfSuffix;
                 SF.ConnectNumber = Sys_Func.SearchWhoisLoseThreads;
-                List<WhoisMode> WhoisModDomainList = new List<WhoisMode>();
-                WhoisModDomainList = SF.Start(true);
+                List<WhoisMode> WhoisModDomainList = SF.Start(true);
                 // A failed hand-off is tried once more, and a second failure is dropped without
                 // notice.
                 if (!SetDataSource(WhoisModDomainList)) { SetDataSource(WhoisModDomainList); }

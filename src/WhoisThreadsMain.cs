@@ -29,22 +29,18 @@ namespace ValdeNo
             WhoisThreadsChild wtc = new WhoisThreadsChild();
             wtc.Domain = wm;
             ValdeNo.DLL.DomainThreading DTD = new DLL.DomainThreading();
-            DTD.ThreadName = "ThreadChildWhoisMode_" + wm.ToString();
-            System.Threading.ThreadStart ThreadStartDelegateDo = new System.Threading.ThreadStart(wtc.StartDoActionThread);
-            DTD.Start(ThreadStartDelegateDo);
+            DTD.ThreadName = "ThreadChildWhoisMode_" + wm;
+            DTD.Start(new System.Threading.ThreadStart(wtc.StartDoActionThread));
         }
         public void StartSelfWhois(HashSet<string> DomainList)
         {
-            HashSet<string> NewList = new HashSet<string>();
-            NewList = DomainList;
             WhoisThreadsChildSelf wtc = new WhoisThreadsChildSelf();
-            wtc.Domain = NewList;
+            wtc.Domain = DomainList;
             DLL.DomainThreading DTD = new DLL.DomainThreading();
             // The timestamp includes fractions of a second so that threads started close together
             // get different names.
             DTD.ThreadName = "ThreadChildWhoisModeself_" + DateTime.Now.ToString("yyyyMMddHHmmssfffff");
-            System.Threading.ThreadStart ThreadStartDelegateDo = new System.Threading.ThreadStart(wtc.StartDoActionThread);
-            DTD.Start(ThreadStartDelegateDo);
+            DTD.Start(new System.Threading.ThreadStart(wtc.StartDoActionThread));
         }
         /// <summary>
         /// Groups domains into batches of 50, with the last batch holding the remainder; for
