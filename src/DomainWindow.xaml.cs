@@ -359,7 +359,7 @@ namespace ValdeNo
 
         private void UpdateBut_Click(object sender, RoutedEventArgs e)
         {
-            new StartMainWindow { Flg = false, Owner = this }.ShowDialog();
+            new StartMainWindow { OpenDomainWindow = false, Owner = this }.ShowDialog();
         }
 
         #endregion

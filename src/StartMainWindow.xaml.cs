@@ -12,12 +12,12 @@ namespace ValdeNo
     /// </summary>
     public partial class StartMainWindow : BrasaRoWindow
     {
-        private bool _flg = true;
+        private bool _openDomainWindow = true;
 
-        public bool Flg
+        public bool OpenDomainWindow
         {
-            get { return _flg; }
-            set { _flg = value; }
+            get { return _openDomainWindow; }
+            set { _openDomainWindow = value; }
         }
 
         public StartMainWindow()
@@ -46,7 +46,7 @@ namespace ValdeNo
                 update = true;
                 return;
             }
-            if (_flg)
+            if (_openDomainWindow)
             {
                 var NewWin = new DomainWindow();
                 NewWin.Show();
@@ -133,7 +133,7 @@ namespace ValdeNo
                     System.Diagnostics.Process.Start(filepath);
                 }
             }
-            if (_flg)
+            if (_openDomainWindow)
             {
                 var NewWin = new DomainWindow();
                 NewWin.Show();
