@@ -85,17 +85,16 @@ namespace ValdeNo
     /// </summary>
     class ProxyFactory
     {
-        private System.ServiceModel.BasicHttpBinding GetSslTcpBind
+        private System.ServiceModel.BasicHttpBinding GetHttpBind
         {
             get
             {
-                var myBinding = new System.ServiceModel.BasicHttpBinding()
+                return new System.ServiceModel.BasicHttpBinding()
                 {
                     Security = { Mode = System.ServiceModel.BasicHttpSecurityMode.None },
                     OpenTimeout = new TimeSpan(0, 0, 0, 3),
                     ReceiveTimeout = new TimeSpan(0, 0, 0, 3)
                 };
-                return myBinding;
             }
 
         }
@@ -104,7 +103,7 @@ namespace ValdeNo
         public Admode[] GetProxyAd()
         {
             System.ServiceModel.EndpointAddress Ent = new System.ServiceModel.EndpointAddress(Net.d);
-            Proxy t0 = new Proxy(GetSslTcpBind, Ent);
+            Proxy t0 = new Proxy(GetHttpBind, Ent);
             return t0.AL();
         }
 
@@ -112,7 +111,7 @@ namespace ValdeNo
         {
 
             System.ServiceModel.EndpointAddress Ent = new System.ServiceModel.EndpointAddress(Net.d);
-            Proxy t0 = new Proxy(GetSslTcpBind, Ent);
+            Proxy t0 = new Proxy(GetHttpBind, Ent);
             return t0.U(v, k);
         }
         #endregion
