@@ -61,24 +61,24 @@ namespace ValdeNo
                     {
                         if (s == "#")//遇到通配符了
                         {
-                            string _css = wildcards[_wcindex];
+                            string wildcard = wildcards[_wcindex];
                             // Names containing 我的字典 come from the user dictionary file. A
                             // dictionary that is not found is skipped without an error.
-                            if (_css.Contains("我的字典"))
+                            if (wildcard.Contains("我的字典"))
                             {
-                                MyDictionary xmlhelp = new MyDictionary();
-                                xmlhelp.Dic = _css;
-                                string[] itemsxml = xmlhelp.GetMyDicItems();
-                                if (itemsxml != null)
+                                MyDictionary dic = new MyDictionary();
+                                dic.Dic = wildcard;
+                                string[] dicItems = dic.GetMyDicItems();
+                                if (dicItems != null)
                                 {
-                                    Chars.Add(itemsxml);
+                                    Chars.Add(dicItems);
                                 }
                             }
                             else
                             {
                                 // Throws KeyNotFoundException when the wildcard is not a key in
                                 // the built-in word list.
-                                Chars.Add(WordsDic[_css]);
+                                Chars.Add(WordsDic[wildcard]);
                             }
                             _wcindex++;
 

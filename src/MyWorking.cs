@@ -184,17 +184,17 @@ namespace ValdeNo
         public string SendFeedback(string MSG)
         {
             string time;
-            string FeedTest;
+            string FeedResult;
             try
             {
                 time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                FeedTest = SendPostDo(string.Format("o={0}&m={1}&t={2}&s={3}", Base64(MSG).Replace("+", " "), md5(GetMac().Replace(":", "") + time), Base64(time), GetMac().Replace(":", "")));
+                FeedResult = SendPostDo(string.Format("o={0}&m={1}&t={2}&s={3}", Base64(MSG).Replace("+", " "), md5(GetMac().Replace(":", "") + time), Base64(time), GetMac().Replace(":", "")));
             }
             catch (Exception b)
             {
-                FeedTest = b.Message;
+                FeedResult = b.Message;
             }
-            return FeedTest;
+            return FeedResult;
         }
 
         public void SendOnline()

@@ -28,7 +28,7 @@ namespace ValdeNo
             get { return _AddSearchTimeSecond; }
             set { _AddSearchTimeSecond = value; }
         }
-        public static bool SopSearchWhoisThread = false;     //是否强制结束线程
+        public static bool StopSearchWhoisThread = false;     //是否强制结束线程
         public static int CreateOrSearchDomainMaxNumber = 300000; //生成可操作域名的最大数量
         public static int CreateOrSearchDomainMaxNumberStep1 = 5000000; //生成可操作域名的最大数量
         public static List<string> AllDomainSuffix = new List<string>();//所有域名后缀
